@@ -114,6 +114,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void HiddenColumnIsShownAgainInItsPlace()
+		{
+			list.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Name", 80, 0, null), new ColumnHeaderEx("Type", 60, 1, null) });
+			Assert.Equal("Name 80 0; Type 60 1; ", Layout());
+
+			list.ApplyColumns(new ColumnHeaderEx[] {
+				new ColumnHeaderEx("Name", 90, 0, null), new ColumnHeaderEx("Size", 75, 1, null), new ColumnHeaderEx("Type", 65, 2, null) });
+			Assert.Equal("Name 90 0; Size 75 1; Type 65 2; ", Layout());
+
+			list.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Type", 60, 0, null) });
+			list.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Size", 70, 0, null), new ColumnHeaderEx("Type", 60, 1, null) });
+			Assert.Equal("Size 70 0; Type 60 1; ", Layout());
+		}
+
+		[Fact]
+		public void GetColumnExGivesZeroBasedOrder()
+		{
+			Assert.Equal(0, list.GetColumnEx("Name").DisplayIndex);
+			Assert.Equal(2, list.GetColumnEx("Type").DisplayIndex);
+			Assert.Throws<ApplicationException>(() => list.GetColumnEx("Date"));
+		}
+
+		[Fact]
 		public void ClearHeaderImagesResetsEveryColumn()
 		{
 			ImageList images = new ImageList();

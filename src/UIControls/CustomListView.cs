@@ -57,8 +57,7 @@ namespace UIControls
 			for (int i = 0; i < Columns.Count; i++)
 			{
 				allColumns[i] = (ColumnHeader)Columns[i].Clone();
-				// Tag is copied explicitly because ApplyColumns matches these copies to new
-				// columns by Tag reference.
+				// Tag is copied explicitly, so that a column shown again keeps its Tag.
 				allColumns[i].Tag = Columns[i].Tag;
 			}
 		}
@@ -119,7 +118,6 @@ namespace UIControls
 						{
 							ColumnHeader newCol = (ColumnHeader)column.Clone();
 							newCol.Tag = column.Tag;
-							newCol.DisplayIndex = columnEx.DisplayIndex;
 							currentColumns.Add(newCol);
 							break;
 						}
@@ -138,12 +136,15 @@ namespace UIControls
 				for (int i = 0; i < allColumns.Length; i++)
 				{
 					ColumnHeader col = allColumns[i];
-					// This is reference equality on Tag, so all columns with a null Tag match the
-					// first null-tagged one.
-					if (col.Tag == newCol.Tag)
+					// Matched by Text, as above, so that columns without Tags find their own place.
+					if (col.Text == newCol.Text)
 					{
-						// add column 
-						Columns.Insert(Math.Min(i, Columns.Count), newCol);
+						// add column after the shown columns that come before it in allColumns
+						int position = 0;
+						foreach (ColumnHeader shown in Columns)
+							if (Array.FindIndex(allColumns, c => c.Text == shown.Text) < i)
+								position++;
+						Columns.Insert(position, newCol);
 
 						lvc = new NativeMethods.LVCOLUMN_T();
 						lvc.mask = 8; // LVCF_SUBITEM
@@ -176,14 +177,14 @@ namespace UIControls
 			int count = 0;
 			foreach (ColumnHeader column in Columns)
 			{
-				count ++;
 				if (column.Text == name)
 				{
-					// count is the one-based position of the match, so the first column gives 1.
+					// count is the zero-based position of the match, so the first column gives 0.
 					ColumnHeaderEx col = new ColumnHeaderEx(column.Text, column.Width, count, column.Tag);
 					col.Tag = column.Tag;
 					return col;
 				}
+				count ++;
 			}
 			// An unknown text throws instead of returning null.
 			throw new ApplicationException("Column " + name + " not found");
