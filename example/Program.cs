@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using UIControls;
 using UIControls.Utils;
+using XPListview;
 
 namespace Example
 {
 	/// <summary>
-	/// Shows a CustomListView whose columns are hidden and shown again from its context menu.
+	/// Shows a CustomListView whose columns are hidden and shown again from its context menu,
+	/// and an XPListView whose items sit in groups.
 	/// </summary>
 	static class Program
 	{
@@ -17,7 +19,8 @@ namespace Example
 			Application.EnableVisualStyles();
 
 			CustomListView list = new CustomListView();
-			list.Dock = DockStyle.Fill;
+			list.Dock = DockStyle.Top;
+			list.Height = 130;
 			list.View = View.Details;
 			list.Columns.Add("Name", 120);
 			list.Columns.Add("Size", 70);
@@ -49,10 +52,22 @@ namespace Example
 			};
 			list.ContextMenu = menu;
 
+			XPListView grouped = new XPListView();
+			grouped.Dock = DockStyle.Fill;
+			grouped.View = View.Details;
+			grouped.Columns.Add("Name", 120);
+			grouped.Groups.Add(new XPListViewGroup("Documents", 1));
+			grouped.Groups.Add(new XPListViewGroup("Images", 2));
+			grouped.Items.Add("readme.txt", -1, 1);
+			grouped.Items.Add("logo.png", -1, 2);
+			grouped.Items.Add("notes.txt", -1, 1);
+			grouped.Items.Add("no group");
+
 			Form form = new Form();
 			form.Text = "UIControls example (right-click the list to hide or show columns)";
 			form.Width = 520;
-			form.Height = 300;
+			form.Height = 400;
+			form.Controls.Add(grouped);
 			form.Controls.Add(list);
 			Application.Run(form);
 		}
