@@ -10,11 +10,17 @@ namespace XPListview
     {
         private XPListViewItem item;
 
+        /// <summary>
+        /// Creates the event data for the given item.
+        /// </summary>
         public ListViewItemEventArgs(XPListViewItem item)
         {
             this.item = item;
         }
 
+        /// <summary>
+        /// The item added or removed.
+        /// </summary>
         public XPListViewItem Item
         {
             get { return item; }
