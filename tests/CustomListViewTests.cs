@@ -126,6 +126,11 @@ namespace Tests
 			list.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Type", 60, 0, null) });
 			list.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Size", 70, 0, null), new ColumnHeaderEx("Type", 60, 1, null) });
 			Assert.Equal("Size 70 0; Type 60 1; ", Layout());
+
+			// A recreated handle keeps the hidden Name in the snapshot.
+			list.BorderStyle = BorderStyle.None;
+			list.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Name", 80, 0, null), new ColumnHeaderEx("Size", 70, 1, null) });
+			Assert.Equal("Name 80 0; Size 70 1; ", Layout());
 		}
 
 		[Fact]

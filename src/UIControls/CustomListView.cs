@@ -51,8 +51,10 @@ namespace UIControls
 		{
 			base.OnHandleCreated(e);
 
-			// This runs again whenever the handle is recreated, and the snapshot is replaced with
-			// whatever Columns holds at that moment.
+			// The snapshot is taken at the first handle only, so that a recreated handle keeps the
+			// columns hidden at that moment.
+			if (allColumns != null)
+				return;
 			allColumns = new ColumnHeader[Columns.Count];
 			for (int i = 0; i < Columns.Count; i++)
 			{
