@@ -131,6 +131,15 @@ namespace Tests
 			list.BorderStyle = BorderStyle.None;
 			list.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Name", 80, 0, null), new ColumnHeaderEx("Size", 70, 1, null) });
 			Assert.Equal("Name 80 0; Size 70 1; ", Layout());
+
+			// Before the handle exists, as in a form's constructor.
+			CustomListView early = new CustomListView();
+			early.Columns.Add("Name", 80);
+			early.Columns.Add("Size", 70);
+			early.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Name", 80, 0, null) });
+			early.ApplyColumns(new ColumnHeaderEx[] { new ColumnHeaderEx("Name", 80, 0, null), new ColumnHeaderEx("Size", 70, 1, null) });
+			Assert.Equal("Size", early.Columns[1].Text);
+			early.Dispose();
 		}
 
 		[Fact]

@@ -81,6 +81,11 @@ namespace UIControls
 		/// <param name="displayedColumns">The Displayed columns.</param>
 		public void ApplyColumns(ColumnHeaderEx[] displayedColumns)
 		{
+			// Before the first handle, e.g. in a form's constructor, it is created here, so that the
+			// snapshot holds all columns before any is removed.
+			if (allColumns == null)
+				CreateHandle();
+
 			ArrayList savedColumns = new ArrayList();
 			foreach (ColumnHeader column in Columns)
 			{
