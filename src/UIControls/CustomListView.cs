@@ -30,7 +30,7 @@ namespace UIControls
 		#endregion
 
 
-		#region ColumsChanged
+		#region ColumnsChanged
 
 		public delegate void ColumnsChangedEventHandler(ListView sender, ColumnHeaderEx[] headerEx);
 		public event ColumnsChangedEventHandler ColumnsChanged;
@@ -92,7 +92,7 @@ namespace UIControls
 				savedColumns.Add(column);
 			}
 
-			List<ColumnHeader> currentColumns = new System.Collections.Generic.List<ColumnHeader>();
+			List<ColumnHeader> currentColumns = new List<ColumnHeader>();
 
 			foreach (ColumnHeaderEx columnEx in displayedColumns)
 			{
@@ -159,7 +159,7 @@ namespace UIControls
 
 						// Sends LVM_SETCOLUMN with only the subitem set, so the column is bound
 						// back to subitem i and shows the data from its original position.
-						int ret = (int)UnsafeNativeMethods.SendMessage(new System.Runtime.InteropServices.HandleRef(this, Handle), NativeMethods.LVM_SETCOLUMN, newCol.Index, lvc);
+						UnsafeNativeMethods.SendMessage(new System.Runtime.InteropServices.HandleRef(this, Handle), NativeMethods.LVM_SETCOLUMN, newCol.Index, lvc);
 						break;
 					}
 				}
@@ -187,9 +187,7 @@ namespace UIControls
 				if (column.Text == name)
 				{
 					// count is the zero-based position of the match, so the first column gives 0.
-					ColumnHeaderEx col = new ColumnHeaderEx(column.Text, column.Width, count, column.Tag);
-					col.Tag = column.Tag;
-					return col;
+					return new ColumnHeaderEx(column.Text, column.Width, count, column.Tag);
 				}
 				count ++;
 			}
