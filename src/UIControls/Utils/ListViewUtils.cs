@@ -42,8 +42,7 @@ namespace UIControls.Utils
 
     public static unsafe NativeMethods.LVCOLUMN GetColumnInfo(ListView listView, int columnIndex, int mask)
     {
-      NativeMethods.LVCOLUMN lvc;
-      lvc = new NativeMethods.LVCOLUMN();
+      NativeMethods.LVCOLUMN lvc = new NativeMethods.LVCOLUMN();
       lvc.mask = mask;
 
       // Only the fields selected by mask are filled in; any other field keeps its default value.
