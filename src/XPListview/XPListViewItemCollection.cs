@@ -42,9 +42,8 @@ namespace XPListview
         // Special add method - creates a new ListViewItem with a given text, then adds it to the collection, but returns it as a XPListViewItem instead of ListViewItem.
         public XPListViewItem Add(string text)
         {
-            XPListViewItem temp = new XPListViewItem(text);
             // Goes through Add(XPListViewItem) so that grouping and ItemAdded still happen.
-            return Add(temp);
+            return Add(new XPListViewItem(text));
         } // End Add()
 
 
@@ -52,10 +51,9 @@ namespace XPListview
         // returns it as a XPListViewItem instead of ListViewItem.
         public XPListViewItem Add(string text, int imageIndex, int groupindex)
         {
-            XPListViewItem temp = new XPListViewItem(text, imageIndex, groupindex);
             // Goes through Add(XPListViewItem) so the group index given here is applied to the new
             // item.
-            return Add(temp);
+            return Add(new XPListViewItem(text, imageIndex, groupindex));
         } // End Add()
 
         /// <summary>
@@ -119,13 +117,13 @@ namespace XPListview
         /// <summary>
         /// Specialized indexer - returns/sets the item at the given ZERO BASED INDEX as an XPListViewItem.
         /// </summary>
-        public new XPListViewItem this[int displayIndex]
+        public new XPListViewItem this[int index]
         {
             // The cast throws InvalidCastException if a plain ListViewItem reached the list
             // through a base overload.
-            get { return (XPListViewItem) base[displayIndex]; }
+            get { return (XPListViewItem) base[index]; }
             // The value goes straight to the base indexer, with no group assignment and no events.
-            set { base[displayIndex] = value; }
+            set { base[index] = value; }
         }// End indexer
         // End specialized methods
 
